@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BirimSoruModel
+{
+   public string kategori;
+    public string soru;
+    public string A;
+    public string B;
+    public string C;
+    public string D;
+    public int cevap;
+}
