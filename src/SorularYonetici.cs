@@ -236,8 +236,6 @@ public class SorularYonetici : MonoBehaviour
             score += 20;
             videoPlayer.Stop();
 
-            ciftcevap = false;
-
             if (deger == 1) buttonImageA.color = Color.green; else if (deger == 2) buttonImageB.color = Color.green;
             else if (deger == 3) buttonImageC.color = Color.green; else buttonImageD.color = Color.green;
 
@@ -247,7 +245,7 @@ public class SorularYonetici : MonoBehaviour
                     JetonMiktari += 10;
                     Jeton.text = JetonMiktari.ToString();
                 }
-
+            ciftcevap = false;
                 
             if (soruNo == sorularListesi.Sorular.Count) StartCoroutine(GameOver(1));
             else StartCoroutine(Durma());

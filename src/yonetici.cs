@@ -201,6 +201,7 @@ public class yonetici : MonoBehaviour
             if (deger == 4)
             {
                 PlayerPrefs.DeleteAll();
+                SceneManager.LoadScene("Giris");
             }            
         }
     }
@@ -219,7 +220,6 @@ public class yonetici : MonoBehaviour
             StartCoroutine(NasilOynanir(6)); // Yeniden başlatma işlemini veritabanına aktar
             Debug.Log("Oyun yeniden başlatıldı.");
         }
-        StartCoroutine(NasilOynanir(5));
     }
 
     void OnApplicationQuit()
@@ -239,7 +239,6 @@ public class yonetici : MonoBehaviour
         else if (deger == 1)
         {
             StartCoroutine(NasilOynanir(4));
-            SceneManager.LoadScene("Giris");
         }
         else
         {
