@@ -30,7 +30,11 @@ public abstract class Game : IDisposable
         ServerUp();
     }
 
-    public void Dispose() => server.Close();
+    public void Dispose()
+    {
+        server.Close();
+        File.Delete(Environment.GetEnvironmentVariable("PLAYERPREFS"));
+    }
 
     protected void ServerUp() => server = Server.Start(port);
 

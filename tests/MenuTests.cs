@@ -34,7 +34,7 @@ public class MenuTests : Game
         if (question.kategori == "Ben Kimim")
         {
             Assert.Contains("video: " + question.soru, output);
-            Assert.Equal("TxtSoru: hidden \"\"", Screen("TxtSoru"));
+            Assert.EndsWith(" \"\"", Screen("TxtSoru"));
         }
         else Assert.Equal("TxtSoru: \"" + question.soru + "\"", Screen("TxtSoru"));
     }

@@ -33,7 +33,9 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag) => Host.Objects.Find(o => o.tag == tag) ?? new GameObject(tag) { tag = tag };
 
-        public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault() ?? (T)AddComponent(typeof(T));
+        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType) ?? AddComponent(type);
+
+        public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
 
         public T GetComponentInParent<T>() where T : Component => GetComponent<T>();
 
@@ -52,7 +54,7 @@ namespace UnityEngine
                     if (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null) continue;
                     var t = field.FieldType;
                     if (t == typeof(GameObject)) field.SetValue(script, Find(field.Name));
-                    else if (typeof(Component).IsAssignableFrom(t)) field.SetValue(script, Find(field.Name).AddOrGet(t));
+                    else if (typeof(Component).IsAssignableFrom(t)) field.SetValue(script, Find(field.Name).GetComponent(t));
                     else if (typeof(Object).IsAssignableFrom(t)) { var asset = (Object)Activator.CreateInstance(t); asset.name = field.Name; field.SetValue(script, asset); }
                     else if (t.IsClass && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute), false)) field.SetValue(script, Activator.CreateInstance(t));
                 }
@@ -60,8 +62,6 @@ namespace UnityEngine
             }
             return component;
         }
-
-        Component AddOrGet(Type type) => components.FirstOrDefault(type.IsInstanceOfType) ?? AddComponent(type);
     }
 
     public class Component : Object
@@ -225,6 +225,7 @@ namespace UnityEngine
 
         public static void Load(string scene)
         {
+            next = null;
             Objects.Clear();
             starting.Clear();
             coroutines.Clear();
@@ -235,7 +236,7 @@ namespace UnityEngine
         // One frame: a scene asked for is built, then Start for new scripts, Update, and the coroutines due.
         public static void Frame()
         {
-            if (next != null) { Load(next); next = null; }
+            if (next != null) Load(next);
             Time.time += Time.deltaTime;
             Time.unscaledTime += Time.unscaledDeltaTime;
             foreach (var script in starting.ToArray()) { starting.Remove(script); Send(script, "Start"); }
