@@ -58,12 +58,14 @@ public abstract class Game : IDisposable
     protected void LogIn(string mailorname, string sifre) =>
         Start("Giris", "click GirisYapEkrani", "type GirisyapInputMail " + mailorname, "type GirisYapInputSifre " + sifre, "click GirisYap", "wait 0.2");
 
-    // The right option of the question on screen.
-    protected int Right()
+    // The question on screen, and its right option.
+    protected Question Asked()
     {
         var a = Screen("CevapA");
-        return data.questions.First(q => a == "CevapA: \"" + q.A + "\"").cevap;
+        return data.questions.Single(q => a == "CevapA: \"" + q.A + "\"");
     }
+
+    protected int Right() => Asked().cevap;
 
     protected static string Option(int n) => "ABCD"[n - 1].ToString();
 }

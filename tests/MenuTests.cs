@@ -28,8 +28,7 @@ public class MenuTests : Game
         var output = Play("click " + click, "wait 0.2");
         Assert.Contains("scene: Sorular", output);
         Assert.Equal(hangiOyun, PlayerPrefs.GetString("HangiOyun"));
-        var a = Screen("CevapA");
-        var question = data.questions.Single(q => a == "CevapA: \"" + q.A + "\"");
+        var question = Asked();
         Assert.True(kategori == null || question.kategori == kategori);
         if (question.kategori == "Ben Kimim")
         {

@@ -19,18 +19,18 @@ public class QuizTests : Game
     {
         Round("ayse", "123456");
         Assert.InRange(Sure(), 39f, 40f);
-        var asked = new HashSet<int>();
+        var asked = new HashSet<Question>();
         var output = "";
         for (var i = 0; i < 3; i++)
         {
             var right = Right();
-            asked.Add(data.questions.FindIndex(q => Screen("CevapA") == "CevapA: \"" + q.A + "\""));
+            asked.Add(Asked());
             output += Play("click Kontrol " + right);
             Assert.Contains("sound: dogruSesi", output);
             Assert.Contains("green", Screen("Btn" + Option(right)));
             output += Play("wait 2.1");
         }
-        Assert.Equal(new[] { 3, 4, 5 }, asked.OrderBy(n => n));
+        Assert.Equal(data.questions.Where(q => q.kategori == "Kitap Kurdu").ToHashSet(), asked);
         Assert.Equal("Texthatamesajı: \"Tebrikler Bütün Sorulara Doğru Cevap Verdiniz.\"", Screen("Texthatamesajı"));
         Assert.Equal(new[] { "textdsorusayisi: \"3\"", "textdSkor: \"60\"", "textdkazanilanjeton: \"515\"" },
             new[] { "textdsorusayisi", "textdSkor", "textdkazanilanjeton" }.Select(Screen));
