@@ -77,6 +77,7 @@ IEnumerator CheckInternetConnection()
             // Baðlantý hatasý, internetiniz yok, oyunu yeniden baþlatýn
             SceneManager.LoadScene(0);
         }
+        request.Dispose();
     }
 
     void Update()
@@ -264,7 +265,7 @@ IEnumerator CheckInternetConnection()
             kayitolbtnsifre.SetActive(true);
             kayitolbtnsifretekrar.SetActive(true);
             kayitolsifretekrar.text = "";
-            kayitolsifre.text = "";
+            if (orjinalsifre.Length == 6) kayitolsifre.text = "";
         }
         else
         {
@@ -376,6 +377,7 @@ IEnumerator CheckInternetConnection()
             if (www.result != UnityWebRequest.Result.Success)
             {
                 Debug.LogError(www.error);
+                Girisyapbutonu.gameObject.SetActive(true);
 
             }
             else

@@ -141,7 +141,7 @@ public class SorularYonetici : MonoBehaviour
                 zaman -= Time.deltaTime;
                 ImageSure.fillAmount = 1f * zaman / zamanust;
             }
-            else{ soru = false; StartCoroutine(GameOver(0)); }
+            else{ soru = false; BtnPasif(); StartCoroutine(GameOver(0)); }
             
             if (zaman < 10f) ImageSure.color = Color.red;
             else ImageSure.color = Color.green;
@@ -229,6 +229,7 @@ public class SorularYonetici : MonoBehaviour
         if (ciftcevap == false) soru = false;
         if (deger == birimSoruModel.cevap)
         {
+            soru = false;
             BtnPasif();
             jokerlerikapat();
             sesler.PlayOneShot(dogruSesi);
@@ -382,7 +383,7 @@ public class SorularYonetici : MonoBehaviour
 
     public void BilgeYazarkontrol()
     {
-        if (JetonMiktari > 20)
+        if (JetonMiktari >= 20)
         {
             BtnBilgeYazar.gameObject.SetActive(false);
             Kontrol(birimSoruModel.cevap);
@@ -407,7 +408,7 @@ public class SorularYonetici : MonoBehaviour
 
     public void CiftKalem()
     {
-        if (JetonMiktari > 15)
+        if (JetonMiktari >= 15)
         {
             BtnCiftKalem.gameObject.SetActive(false);
             ciftcevap = true;
@@ -424,7 +425,7 @@ public class SorularYonetici : MonoBehaviour
 
     public void HizliOkuma()
     {
-        if (JetonMiktari > 10)
+        if (JetonMiktari >= 10)
         {
             if (zaman < 30f) zaman += 10f;
             else
@@ -446,7 +447,7 @@ public class SorularYonetici : MonoBehaviour
 
     public void SozUstasi()
     {
-        if (JetonMiktari > 5)
+        if (JetonMiktari >= 5)
         {
             if (durum == false) YanlisSiklar();
             BtnSozUstasi.gameObject.SetActive(false);
@@ -468,7 +469,7 @@ public class SorularYonetici : MonoBehaviour
     
     public void SarinIlhami()
     {
-        if (JetonMiktari > 10)
+        if (JetonMiktari >= 10)
         {
             if (durum == false) YanlisSiklar();
             BtnSairinIlhami.gameObject.SetActive(false);
@@ -616,6 +617,7 @@ public class SorularYonetici : MonoBehaviour
     }
     public void jokerleriYenileme()
     {
+        if (JetonMiktari < 60) { StartCoroutine(HataMesaji()); return; }
         bilgeyazar = true;
         ciftkalem = true;
         hizliokuma = true;

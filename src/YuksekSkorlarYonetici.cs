@@ -49,6 +49,7 @@ public class YuksekSkorlarYonetici : MonoBehaviour
         {
             SceneManager.LoadScene(0);
         }
+        request.Dispose();
     }
     IEnumerator Puanlar(string kriter)
     {
@@ -113,6 +114,7 @@ public class YuksekSkorlarYonetici : MonoBehaviour
     }
     private void listele()
     {
+        while (skorlistesi.Skorlar.Count < 3) skorlistesi.Skorlar.Add(new SkorModel());
         nick = GameObject.Find("TxtKullaniciadi1").GetComponent<TextMeshProUGUI>();
         puan = GameObject.Find("TxtPuan1").GetComponent<TextMeshProUGUI>();
         SkorModel model = skorlistesi.Skorlar[0];

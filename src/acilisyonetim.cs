@@ -77,6 +77,8 @@ public class acilisyonetim : MonoBehaviour
             if (www.result != UnityWebRequest.Result.Success)
             {
                 Debug.LogError(www.error);
+                netpanel.SetActive(true);
+                progessbar.fillAmount = 0;
             
             } 
             else

@@ -56,6 +56,7 @@ public class yonetici : MonoBehaviour
         {
             SceneManager.LoadScene(0);
         }
+        request.Dispose();
     }
 
     IEnumerator JetonBiligileri()

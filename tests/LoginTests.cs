@@ -65,6 +65,8 @@ public class LoginTests : Game
         Play("type InputSifre 123", "click SifreKontrol", "type InputSifreTekrar 124", "click SifreKontrolTekrar");
         Assert.StartsWith("kayitolsifre: \"Girmiş olduğunuz şifre 6 haneli", Screen("kayitolsifre"));
         Assert.StartsWith("kayitolsifretekrar: \"Girmiş olduğunuz şifreler birbirleriyle eşleşmiyor", Screen("kayitolsifretekrar"));
+        Play("type InputSifreTekrar 123", "click SifreKontrolTekrar", "click SifreKontrol");
+        Assert.StartsWith("kayitolsifre: \"Girmiş olduğunuz şifre 6 haneli", Screen("kayitolsifre"));
         Play("type InputMail yeni@ornek.com", "click MailKontrol", "type InputName yeni", "click NameKontrol",
             "type InputSifre 123456", "click SifreKontrol", "type InputSifreTekrar 123456", "click SifreKontrolTekrar");
         foreach (var tick in new[] { "kayitolbtnmail", "kayitolbtnkullaniciadi", "kayitolbtnsifre", "kayitolbtnsifretekrar" }) Assert.Equal(tick + ":", Screen(tick));

@@ -82,10 +82,10 @@ public class MenuTests : Game
         {
             Play("click Skorgetir " + deger);
             var best = data.scores.Where(s => s.Kategori == kategori).OrderByDescending(s => s.puan).ToList();
-            for (var i = 0; i < best.Count; i++)
+            for (var i = 0; i < 3; i++)
             {
-                Assert.Equal("TxtKullaniciadi" + (i + 1) + ": \"" + best[i].kullanciadi + "\"", Screen("TxtKullaniciadi" + (i + 1)));
-                Assert.Equal("TxtPuan" + (i + 1) + ": \"" + best[i].puan + "\"", Screen("TxtPuan" + (i + 1)));
+                Assert.Equal("TxtKullaniciadi" + (i + 1) + ": \"" + best.ElementAtOrDefault(i)?.kullanciadi + "\"", Screen("TxtKullaniciadi" + (i + 1)));
+                Assert.Equal("TxtPuan" + (i + 1) + ": \"" + (best.ElementAtOrDefault(i)?.puan ?? 0) + "\"", Screen("TxtPuan" + (i + 1)));
             }
         }
         var output = Play("click AnaMenu");

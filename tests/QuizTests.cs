@@ -64,7 +64,9 @@ public class QuizTests : Game
         Assert.StartsWith("imgSure: green", Screen("imgSure"));
         Play("wait 2");
         Assert.StartsWith("imgSure: red", Screen("imgSure"));
-        output += Play("wait 12");
+        output += Play("wait 9.1");
+        Assert.StartsWith("BtnA: disabled", Screen("BtnA"));
+        output += Play("wait 2.9");
         Assert.Equal(new[] { "Texthatamesajı: \"Süre Doldu\"", "textdSkor: \"0\"", "PanelGameOver:" },
             new[] { "Texthatamesajı", "textdSkor", "PanelGameOver" }.Select(Screen));
         Assert.DoesNotContain("puanKaydetme", output);
@@ -136,5 +138,11 @@ public class QuizTests : Game
         Play("wait 2.6");
         Assert.Equal("Imageshata: hidden white fill 1.00", Screen("Imageshata"));
         Assert.DoesNotContain("JetonDusumu", output);
+        PlayerPrefs.SetInt("Jeton", 20);
+        Start("Sorular", "wait 0.1", "click BilgeYazarkontrol");
+        Assert.Equal("TMP_Jeton: \"0\"", Screen("TMP_Jeton"));
+        PlayerPrefs.SetInt("Jeton", 100);
+        Start("Sorular", "wait 0.1", "click SozUstasi", "click SarinIlhami", "click HizliOkuma", "click CiftKalem", "click BilgeYazarkontrol", "wait 2.1", "click jokerleriYenileme");
+        Assert.Equal(("Imageshata: white fill 1.00", "TMP_Jeton: \"50\""), (Screen("Imageshata"), Screen("TMP_Jeton")));
     }
 }
