@@ -74,7 +74,7 @@ IEnumerator CheckInternetConnection()
 
         if (request.result == UnityWebRequest.Result.ConnectionError || request.result == UnityWebRequest.Result.ProtocolError)
         {
-            // Baðlantý hatasý, internetiniz yok, oyunu yeniden baþlatýn
+            // Bağlantı hatası, internetiniz yok, oyunu yeniden başlatın
             SceneManager.LoadScene(0);
         }
         request.Dispose();
@@ -84,7 +84,7 @@ IEnumerator CheckInternetConnection()
     {
 
     }
-    //KayitOlGirisYapÝnkontorllerý//
+    //KayitOlGirisYapİnkontorllerı//
     public void KayitOlEkrani()
     {
         Giris.SetActive(false);
@@ -107,14 +107,14 @@ IEnumerator CheckInternetConnection()
         Girisyapbutonu = GameObject.Find("BTNGirisGirisYap").GetComponent<Button>();
         Girisyapbutonu.gameObject.SetActive(true);
     }
-    //GeriDon butonlarýnýn kontorlü//
+    //GeriDon butonlarının kontorlü//
     public void GeriDon()
     {
         GirisYapPaneli.SetActive(false);
         KayitOlPaneli.SetActive(false);
 
         Giris.SetActive(true);
-        //Kayýt Sayfasý/
+        //Kayıt Sayfası/
         InputMail.text = "";
         InputName.text = "";
         InputSifre.text = "";
@@ -125,7 +125,7 @@ IEnumerator CheckInternetConnection()
         kayitolsifretekrar.text = "";
         if (Kayitolbutonu != null)
             Kayitolbutonu.gameObject.SetActive(true);
-        //GirisYap Sayfasý//
+        //GirisYap Sayfası//
         GirisyapInputMail.text = "";
         GirisYapInputSifre.text = "";
         GirisYaptxt.text = "";
@@ -137,7 +137,7 @@ IEnumerator CheckInternetConnection()
 
 
     }
-    //Kayýt Sayfasýndaki Input Kontrolleri//
+    //Kayıt Sayfasındaki Input Kontrolleri//
 
     public void MailKontrol()
     {
@@ -296,7 +296,7 @@ IEnumerator CheckInternetConnection()
         }
     }
 
-    //Kayýt olma kontrolü//
+    //Kayıt olma kontrolü//
     public void Kayitol()
     {
         if (kayitolmail.text == "" && kayitolkullaniciadi.text == "" && kayitolsifre.text == "" && kayitolsifretekrar.text == "" && InputMail.text != "" && InputName.text != "" && InputSifre.text != "" && InputSifreTekrar.text != "") { StartCoroutine(KayitDatabese()); }
