@@ -356,7 +356,7 @@ IEnumerator CheckInternetConnection()
     IEnumerator GirisYapDatabese()
     {
         
-        int mailveyafakat3 = GirisyapInputMail.text.Length;
+        int mailveyaisimuzunlugu = GirisyapInputMail.text.Length;
 
         WWWForm form = new WWWForm();
         form.AddField("unity", "giris");
@@ -390,13 +390,13 @@ IEnumerator CheckInternetConnection()
                    
                         if (isMail == 1)
                         {
-                            PlayerPrefs.SetString("Mailbilgisi", www.downloadHandler.text.Substring(15, mailveyafakat3));
-                            PlayerPrefs.SetString("Namebilgisi", www.downloadHandler.text.Substring(mailveyafakat3 + 16));
+                            PlayerPrefs.SetString("Mailbilgisi", www.downloadHandler.text.Substring(15, mailveyaisimuzunlugu));
+                            PlayerPrefs.SetString("Namebilgisi", www.downloadHandler.text.Substring(mailveyaisimuzunlugu + 16));
                         }
                         else
                         {
-                            PlayerPrefs.SetString("Namebilgisi", www.downloadHandler.text.Substring(15, mailveyafakat3));
-                            PlayerPrefs.SetString("Mailbilgisi", www.downloadHandler.text.Substring(mailveyafakat3 + 16));
+                            PlayerPrefs.SetString("Namebilgisi", www.downloadHandler.text.Substring(15, mailveyaisimuzunlugu));
+                            PlayerPrefs.SetString("Mailbilgisi", www.downloadHandler.text.Substring(mailveyaisimuzunlugu + 16));
                         }
                    
                     PlayerPrefs.Save();

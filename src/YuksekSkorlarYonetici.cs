@@ -25,7 +25,7 @@ public class SkorModel
 public class YuksekSkorlarYonetici : MonoBehaviour
 {
     Skorlistesi skorlistesi;
-    TextMeshProUGUI nick,puan,nick1,puan1,nick2,puan42,nick3,puan3;
+    TextMeshProUGUI nick,puan,nick1,puan1,nick2,puan2,nick3,puan3;
     // Start is called before the first frame update
     void Start()
     {
@@ -128,10 +128,10 @@ public class YuksekSkorlarYonetici : MonoBehaviour
         puan1.text = model.puan.ToString();
 
         nick2 = GameObject.Find("TxtKullaniciadi3").GetComponent<TextMeshProUGUI>();
-        puan42 = GameObject.Find("TxtPuan3").GetComponent<TextMeshProUGUI>();
+        puan2 = GameObject.Find("TxtPuan3").GetComponent<TextMeshProUGUI>();
         model = skorlistesi.Skorlar[2];
         nick2.text = model.kullanciadi;
-        puan42.text = model.puan.ToString();
+        puan2.text = model.puan.ToString();
 
 
         for (int i = 3; i < skorlistesi.Skorlar.Count; i++)
