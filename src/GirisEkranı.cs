@@ -154,7 +154,7 @@ IEnumerator CheckInternetConnection()
             }
             else
             {
-               if(InputMail.text.Contains("@".ToString()))
+               if(InputMail.text.Contains("@"))
                 {
                     StartCoroutine(Mail());
                 }
@@ -248,8 +248,8 @@ IEnumerator CheckInternetConnection()
     }
     public void SifreKontrol()
     {
-        string orjinalsifre = InputSifre.text.ToString();
-        string kontrolsifre = InputSifreTekrar.text.ToString();
+        string orjinalsifre = InputSifre.text;
+        string kontrolsifre = InputSifreTekrar.text;
 
         if(orjinalsifre.Length != 6)
         {
@@ -279,8 +279,8 @@ IEnumerator CheckInternetConnection()
     public void SifreKontrolTekrar()
     {
         
-        string orjinalsifre = InputSifre.text.ToString();
-        string kontrolsifre = InputSifreTekrar.text.ToString();
+        string orjinalsifre = InputSifre.text;
+        string kontrolsifre = InputSifreTekrar.text;
 
         if (orjinalsifre == kontrolsifre)
         {
@@ -363,7 +363,7 @@ IEnumerator CheckInternetConnection()
         form.AddField("mailorname", GirisyapInputMail.text);
         form.AddField("sifre", GirisYapInputSifre.text);
 
-        if (GirisyapInputMail.text.Contains("@".ToString()))
+        if (GirisyapInputMail.text.Contains("@"))
         { isMail = 1; }
         else
         { isMail = 0; }

@@ -84,11 +84,11 @@ public class SorularYonetici : MonoBehaviour
         ImageSure = GameObject.Find("imgSure").GetComponent<Image>();
 
         Name = GameObject.Find("TMP_Name").GetComponent<TextMeshProUGUI>();
-        Name.text = PlayerPrefs.GetString("Namebilgisi").ToString();
+        Name.text = PlayerPrefs.GetString("Namebilgisi");
 
         Jeton = GameObject.Find("TMP_Jeton").GetComponent<TextMeshProUGUI>();
         Jeton.text = PlayerPrefs.GetInt("Jeton").ToString();
-        JetonMiktari = int.Parse(Jeton.text);
+        JetonMiktari = PlayerPrefs.GetInt("Jeton");
 
         BtnBilgeYazar = GameObject.Find("JokerBilgeYazar").GetComponent<Button>();
         BtnCiftKalem = GameObject.Find("JokerCiftKalem").GetComponent<Button>();
@@ -133,13 +133,13 @@ public class SorularYonetici : MonoBehaviour
     void Update()
     {
         kronometre += Time.deltaTime;
-        suretext.text = (zaman).ToString("00.00");
+        suretext.text = zaman.ToString("00.00");
         if (soru)
         {
             if (zaman > 0)
             {
                 zaman -= Time.deltaTime;
-                ImageSure.fillAmount = 1f * zaman / zamanust;
+                ImageSure.fillAmount = zaman / zamanust;
             }
             else{ soru = false; BtnPasif(); StartCoroutine(GameOver(0)); }
             
@@ -170,10 +170,10 @@ public class SorularYonetici : MonoBehaviour
            
             else
             {
-                yield return new WaitForSecondsRealtime(1f * Time.deltaTime);
+                yield return new WaitForSecondsRealtime(Time.deltaTime);
                 sorularListesi = JsonUtility.FromJson<SoruListesi>(www.downloadHandler.text);
                 sorulariSormaSırasi();
-                yield return new WaitForSecondsRealtime(1f * Time.deltaTime);
+                yield return new WaitForSecondsRealtime(Time.deltaTime);
                 soruSor(0);
             }
         }
@@ -258,33 +258,29 @@ public class SorularYonetici : MonoBehaviour
                 if (deger == 1)
                 {
                     sesler.PlayOneShot(yanlisSesi);
-                    Image buttonImage = BtnA.GetComponent<Image>();
                     BtnA.enabled = false;
-                    buttonImage.color = Color.red;
+                    buttonImageA.color = Color.red;
                     ciftcevap = false;
                 }
                 else if (deger == 2)
                 {
                     sesler.PlayOneShot(yanlisSesi);
-                    Image buttonImage = BtnB.GetComponent<Image>();
                     BtnB.enabled = false;
-                    buttonImage.color = Color.red;
+                    buttonImageB.color = Color.red;
                     ciftcevap = false;
                 }
                 else if (deger == 3)
                 {
                     sesler.PlayOneShot(yanlisSesi);
-                    Image buttonImage = BtnC.GetComponent<Image>();
                     BtnC.enabled = false;
-                    buttonImage.color = Color.red;
+                    buttonImageC.color = Color.red;
                     ciftcevap = false;
                 }
                 else
                 {
                     sesler.PlayOneShot(yanlisSesi);
-                    Image buttonImage = BtnD.GetComponent<Image>();
                     BtnD.enabled = false;
-                    buttonImage.color = Color.red;
+                    buttonImageD.color = Color.red;
                     ciftcevap = false;
                 }
             }

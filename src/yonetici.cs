@@ -34,7 +34,7 @@ public class yonetici : MonoBehaviour
         }
         KullaniciAdi = GameObject.Find("TMP_Name").GetComponent<TextMeshProUGUI>();
         Jeton = GameObject.Find("TMP_Jeton").GetComponent<TextMeshProUGUI>();
-        KullaniciAdi.text = PlayerPrefs.GetString("Namebilgisi").ToString();
+        KullaniciAdi.text = PlayerPrefs.GetString("Namebilgisi");
 
         StartCoroutine(JetonBiligileri());
         StartCoroutine(CheckInternetConnectionRoutine());
